@@ -35,6 +35,8 @@ namespace BradeVel.Drivers.SHR_LSIO
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 
+		private Hashtable m_Tbl;
+
 		/// <summary>
 		/// デザイナサポートに必要なメソッドです。このメソッドの内容を
 		/// コード エディタで変更しないでください。

@@ -53,7 +53,7 @@ namespace BradeVel.Drivers.SHR_LSIO
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent() {
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MachineSIOControl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MachineSIOControl));
             this.lbStaNo = new System.Windows.Forms.Label();
             this.udStaNo = new System.Windows.Forms.NumericUpDown();
             this.bnDefault = new System.Windows.Forms.Button();
