@@ -185,7 +185,7 @@ namespace BradeVel.Drivers.SHR_LSIO
                 {
                     sValue = m_api[string.Format("[node],{0}", "StaNo")].ToString();
                     // The stored station number must contain only octal digits 0 to 7; any other
-                    // character discards it.
+                    // character discards it, and so does an empty one below.
                     for (int i = 0; i < sValue.Length; i++)
                     {
                         char temp = sValue[i];
@@ -197,13 +197,13 @@ namespace BradeVel.Drivers.SHR_LSIO
                     }
                 }
                
-                if (sValue != null)
+                if (!string.IsNullOrEmpty(sValue))
                 {                   
                     udStaNo.Text = sValue;
                     uint value = uint.Parse(sValue); 
-                    // Octal-looking values above 77 (e.g. 100) are clamped to the spinner Maximum
-                    // so Value stays in range.
-                    udStaNo.Value = value > 77 ? udStaNo.Maximum : uint.Parse(sValue);
+                    // Octal-looking values outside 1 to 77 (e.g. 0 or 100) are clamped to the spinner
+                    // Minimum or Maximum so Value stays in range.
+                    udStaNo.Value = value > 77 ? udStaNo.Maximum : value < 1 ? udStaNo.Minimum : value;
                 }
                 else
                 {
@@ -273,7 +273,14 @@ namespace BradeVel.Drivers.SHR_LSIO
 
             int iBaseVal = 3;
 
-            uint iUdVal = Convert.ToUInt32(udStaNo.Text);
+            uint iUdVal;
+            // Cleared or non-numeric text does not hold the value before the step: a step can only
+            // land on a value ending in 8 from the 7 below or on one ending in 9 from the 0 above.
+            if (!uint.TryParse(udStaNo.Text, out iUdVal))
+            {
+                iUdVal = (uint)udStaNo.Value;
+                iUdVal = (iUdVal % 10) == 8 ? iUdVal - 1 : (iUdVal % 10) == 9 ? iUdVal + 1 : iUdVal;
+            }
             // When the spinner steps from a value ending in 0 to the value ending in 7 just below
             // (e.g. 20 to 17), the typed text still reads 17 while Value is 19; jump up to the
             // next multiple of ten (20) so the upper digit rolls over.

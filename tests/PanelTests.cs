@@ -140,6 +140,19 @@ namespace Tests
 			Assert.Equal( 10m, udStaNo.Value );
 			udStaNo.DownButton();
 			Assert.Equal( 7m, udStaNo.Value );
+			udStaNo.Text = "";
+			udStaNo.UpButton();
+			Assert.Equal( 10m, udStaNo.Value );
+			udStaNo.Text = "";
+			udStaNo.DownButton();
+			Assert.Equal( 7m, udStaNo.Value );
+
+			m_api[ "[node],StaNo" ] = "0";
+			panel.DoDataExchange( false );
+			Assert.Equal( 1m, udStaNo.Value );
+			m_api[ "[node],StaNo" ] = "";
+			panel.DoDataExchange( false );
+			Assert.Equal( "1", m_api[ "[node],StaNo" ] );
 		}
 
 		[Fact]
