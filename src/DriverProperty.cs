@@ -98,7 +98,10 @@ namespace BradeVel.Drivers.SHR_LSIO
 
 			if( NewDriverControl==null ) return null;
 			
-			return NewDriverControl.GetSummary();
+			using( NewDriverControl )
+			{
+				return NewDriverControl.GetSummary();
+			}
 		}
 
 		/// <summary>
