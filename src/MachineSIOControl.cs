@@ -189,7 +189,7 @@ namespace BradeVel.Drivers.SHR_LSIO
                     for (int i = 0; i < sValue.Length; i++)
                     {
                         char temp = sValue[i];
-                        if (temp < (char)'0' || temp > (char)'7')
+                        if (temp < '0' || temp > '7')
                         {
                             sValue = null;
                             break;
@@ -281,25 +281,24 @@ namespace BradeVel.Drivers.SHR_LSIO
                 iUdVal = (uint)udStaNo.Value;
                 iUdVal = (iUdVal % 10) == 8 ? iUdVal - 1 : (iUdVal % 10) == 9 ? iUdVal + 1 : iUdVal;
             }
-            // When the spinner steps from a value ending in 0 to the value ending in 7 just below
-            // (e.g. 20 to 17), the typed text still reads 17 while Value is 19; jump up to the
-            // next multiple of ten (20) so the upper digit rolls over.
+            // When the spinner steps up from a value ending in 7 (e.g. 17), Value is 18 while the
+            // text still reads 17; jump up to the next multiple of ten (20) so the upper digit
+            // rolls over.
             if((iUdVal % 10) == 7 ||  (iUdVal % 10) == 8 || (iUdVal % 10) == 9 )
             {
                 if (iUdVal < udStaNo.Value)
                 {
-                    udStaNo.Value = (decimal)((iUdVal / 10 + 1) * 10);
+                    udStaNo.Value = (iUdVal / 10 + 1) * 10;
                     return;
                 }
             }
-            // When the spinner steps past a digit 7 into a value ending in 0 (e.g. 17 to 18, text
-            // 18 vs Value 17), subtract 3 to land on 15? No: Value is below text, so it moves back
-            // by three, e.g. text 20 and Value 17 gives 17.
+            // When the spinner steps down from a value ending in 0 (e.g. 20), Value is 19 while the
+            // text still reads 20; move back by three to the value ending in 7 (17).
             if ((iUdVal % 10) == 0)
             {
                 if (iUdVal > udStaNo.Value)
                 {
-                    udStaNo.Value = (decimal)(iUdVal - iBaseVal);
+                    udStaNo.Value = iUdVal - iBaseVal;
                     return;
                 }
             }
@@ -311,11 +310,11 @@ namespace BradeVel.Drivers.SHR_LSIO
         /// <param name="e">イベント引数</param>
         private void udStaNo_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            // Only the digits 0 to 7 and Backspace (8) reach the spinner, keeping typed text
+            // Only the digits 0 to 7 and Backspace reach the spinner, keeping typed text
             // octal.
-            if (e.KeyChar < (char)'0' || e.KeyChar > (char)'7')
+            if (e.KeyChar < '0' || e.KeyChar > '7')
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
