@@ -573,7 +573,7 @@ namespace BradeVel.Drivers.SHR_LSIO
 				// The type text, six zeros and the address text are joined, e.g. "B" and "0010"
 				// give "B0000000010". Parsing this and formatting it back checks that the device
 				// exists and normalises its spelling.
-				strAddr		= ((String)pDeviceType.Text) + FmtType + pAddress.Text;
+				strAddr		= pDeviceType.Text + FmtType + pAddress.Text;
 								
 				Boolean bBitType = false;
 				// The bit flag is passed to both conversions, so bit and word addresses parse
@@ -590,7 +590,7 @@ namespace BradeVel.Drivers.SHR_LSIO
 				{
 					// Bytes 2 and 3 of the device item hold the type code low byte first, e.g.
 					// 0x40 and 0x00 give 64.
-					usDevType	= (UInt16)pDevItem[ 2 ];
+					usDevType	= pDevItem[ 2 ];
 					usDevType	|= (UInt16)(( pDevItem[ 3 ] << 8 ));
 					strTable	= ((String)m_Tbl[ (int)( usDevType ) ]);
 
@@ -646,7 +646,7 @@ namespace BradeVel.Drivers.SHR_LSIO
 					// Formatting here only normalises what is displayed, and its result code is
 					// not checked.
 					m_api.DeviceItemToString( usModel, pDevItem, ref strAddr, bBitType );
-					UInt16	usDevType2	= (UInt16)pDevItem[ 2 ];
+					UInt16	usDevType2	= pDevItem[ 2 ];
 					usDevType2	|= (UInt16)(( pDevItem[ 3 ] << 8 ));
 					String strTable2	= ((String)m_Tbl[ (int)( usDevType2 ) ]);
 
