@@ -51,8 +51,7 @@ namespace BradeVel.Drivers.SHR_LSIO
 			// Placed after InitializeComponent has set Size, so the button sits in the
 			// bottom-right corner.
 			Button bnDefault = (Button)this.ControlGet("bnDefault");
-			Point DefaultLoc = new Point(Size.Width - bnDefault.Size.Width, Size.Height - bnDefault.Size.Height);
-			bnDefault.Location = DefaultLoc;
+			bnDefault.Location = new Point(Size.Width - bnDefault.Size.Width, Size.Height - bnDefault.Size.Height);
 		}
 		#endregion
 
